@@ -91,10 +91,10 @@ namespace Torrorex.Reader
 		{
 			try
 			{
-				// BytesToRead is read twice; the array is sized by the first read and Read is
-				// asked for the second count.
+				// BytesToRead is read once; Read is asked for the count the array was sized with,
+				// and bytes that arrive meanwhile wait for the next event.
 				byte[] bytReceived=new byte[objPort.BytesToRead];
-				objPort.Read(bytReceived,0,objPort.BytesToRead);
+				objPort.Read(bytReceived,0,bytReceived.Length);
 				BytesReceived(bytReceived);
 			}
 			catch(Exception ex)
@@ -725,12 +725,10 @@ namespace Torrorex.Reader
 		public byte[] PowerLevel2Bytes(int PowerLevel)
 		{
 			byte[] bytVal=new byte[2];
-			// Low byte goes to index 1 and high byte to index 0. The high byte is divided by 0xff,
-			// not shifted by 8, so 0x0100 gives 1 but 0xFF00 gives 0x100, which is truncated to 0
-			// by the cast.
+			// Low byte goes to index 1 and high byte to index 0.
 			bytVal[1]=(byte)(PowerLevel&0x00ff);
 			// Example: PowerLevel 300 (0x012C) gives { 0x01, 0x2C }.
-			bytVal[0]=(byte)(((PowerLevel&0xff00))/0xff);
+			bytVal[0]=(byte)((PowerLevel&0xff00)>>8);
 			return bytVal;
 		}
 		/// <summary>
@@ -966,8 +964,9 @@ namespace Torrorex.Reader
 								mResponse=new ReadTagResponse();
 								mResponse.Parse(mComResponse);
 								break;
-							// Hardware information replies are decoded with ReadTagResponse, and
-							// replies of one data byte or less get no typed response.
+							// Echoes of SET_HARDWARE_INFORMATION carry the tag sensor's reads and
+							// are decoded with ReadTagResponse. Hardware information replies of one
+							// data byte or less get no typed response.
 							case EReader.Command.SET_HARDWARE_INFORMATION:
 								if(mComResponse.Length>1)
 								{
@@ -982,7 +981,7 @@ namespace Torrorex.Reader
 							case EReader.Command.GET_HARDWARE_INFORMATION:
 								if(mComResponse.Length>1)
 								{
-									mResponse=new ReadTagResponse();
+									mResponse=new GetHardwareInfoResponse();
 									mResponse.Parse(mComResponse);
 								}
 								break;
