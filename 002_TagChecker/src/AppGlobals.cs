@@ -924,6 +924,8 @@ namespace TagChecker
                 GetGlobalsFromFile();
             }
 
+            GlobalizeApp();
+
             LogFile.LogToFile("TagChecker:AppGlobals:InitGlobals() End");
         }
 
@@ -1216,6 +1218,14 @@ namespace TagChecker
                 {
                     LogFile.LogToFile("TagChecker:AppGlobals:GetGlobalsFromFile() Get DODISPLAYNODATAPROMPT: " + Value);
                     DoDisplayNoDataPrompt = Convert.ToBoolean(Value);
+                    Value = string.Empty;
+                }
+
+                Value = FileConfigs.LANGUAGE;
+                if (Value != null)
+                {
+                    LogFile.LogToFile("TagChecker:AppGlobals:GetGlobalsFromFile() Get LANGUAGE: " + Value);
+                    MyLanguage = Value;
                     Value = string.Empty;
                 }
 

@@ -54,11 +54,11 @@ namespace TagChecker
         {
             if (TurnOn)
             {
-                TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.BACKWARD_COMPATIBLE_TAG_SENSOR_CONTROL, 1);
+                TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 1);
             }
             else
             {
-                TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.BACKWARD_COMPATIBLE_TAG_SENSOR_CONTROL, 0);
+                TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 0);
             }
         }
         /// <summary>
@@ -92,7 +92,7 @@ namespace TagChecker
                         // Only the first reader found is opened. TorrorexReader is static, so every
                         // instance shares this one reader.
                         TorrorexReader.Open(ReaderList[0]);
-                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.BACKWARD_COMPATIBLE_TAG_SENSOR_CONTROL, 1);
+                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 1);
                         StatusMessage = res.GetString("MsgReaderReady");
                         ReaderOK = true;
                     }
@@ -151,7 +151,7 @@ namespace TagChecker
                     if (ReaderList.Length > 0 && TorrorexReader != null)
                     {
                         LogFile.LogToFile("TagChecker:TorrorexBlock:DisconnectReaders() XPorVista Closing Readers...");
-                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.BACKWARD_COMPATIBLE_TAG_SENSOR_CONTROL, 0);
+                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 0);
                         // Removing a new delegate instance works because delegates compare equal
                         // by target and method.
                         TorrorexReader.ReaderResponse -= new dlReaderResponse(TorrorexReader_ReaderResponse);
@@ -171,7 +171,7 @@ namespace TagChecker
                     if (ReaderList.Length > 0)
                     {
                         LogFile.LogToFile("TagChecker:TorrorexBlock:DisconnectReaders() Other OS Closing Readers...");
-                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.BACKWARD_COMPATIBLE_TAG_SENSOR_CONTROL, 0);
+                        TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 0);
                         TorrorexReader.ReaderResponse -= new dlReaderResponse(TorrorexReader_ReaderResponse);
                         TorrorexReader.Close();
                     }
@@ -263,7 +263,7 @@ namespace TagChecker
                                         // Tag memory read by DoTagRead is stored and signalled
                                         // with a sound, but it is not passed to the OnDataRead
                                         // listener.
-                                        if (((EReader.ReadTagMemoryResponse)(EResponse.CommandSpecificResponse)).Decode == EReader.ReadTagMemoryResponse.TagDecode.UNDEFINED)
+                                        if (((EReader.ReadTagMemoryResponse)(EResponse.CommandSpecificResponse)).Decode == EReader.ReadTagMemoryResponse.TagDecode.GOOD_TAG)
                                         {
                                             rcvTagData = ((EReader.ReadTagMemoryResponse)(EResponse.CommandSpecificResponse)).TagData;
                                             Selromex.Utility.W32Sounds.PlayWavResource(@"Sounds.SOUND19.WAV"); //This is the plonk sound...
@@ -280,10 +280,10 @@ namespace TagChecker
                                             {
                                                 // With the tag sensor on, tag data arrives in
                                                 // responses echoed as SET_HARDWARE_INFORMATION. Only
-                                                // an UNDEFINED decode is passed on, as hex text. A
+                                                // a GOOD_TAG decode is passed on, as hex text. A
                                                 // response of another type fails this cast and ends
                                                 // in the outer catch.
-                                                if (((EReader.ReadTagResponse)(EResponse.CommandSpecificResponse)).Decode == EReader.ReadTagResponse.TagDecode.UNDEFINED)
+                                                if (((EReader.ReadTagResponse)(EResponse.CommandSpecificResponse)).Decode == EReader.ReadTagResponse.TagDecode.GOOD_TAG)
                                                 {
                                                     rcvTagData = ((EReader.ReadTagResponse)(EResponse.CommandSpecificResponse)).TagData;
                                                     object[] args = new object[1];
