@@ -1233,6 +1233,11 @@ namespace Torrorex.Reader
 			public override string ResponseString()
 			{
 				string rsp="";
+				rsp+="Get IO Port Response";
+				rsp+=newLine+"{";
+				rsp+=newLine+"Port0: "+this.Port0.ToString();
+				rsp+=newLine+"Port1: "+this.Port1.ToString();
+				rsp+=newLine+"}";
 				return rsp;
 			}
 
@@ -1268,6 +1273,10 @@ namespace Torrorex.Reader
 			public override string ResponseString()
 			{
 				string rsp="";
+				rsp+="Get Reader Status Response";
+				rsp+=newLine+"{";
+				rsp+=newLine+"Status: "+this.Status.ToString();
+				rsp+=newLine+"}";
 				return rsp;
 			}
 		}
@@ -1303,6 +1312,11 @@ namespace Torrorex.Reader
 			public override string ResponseString()
 			{
 				string rsp="";
+				rsp+="Get BiDirectional IO Response";
+				rsp+=newLine+"{";
+				rsp+=newLine+"Port0: "+this.Port0.ToString();
+				rsp+=newLine+"Port1: "+this.Port1.ToString();
+				rsp+=newLine+"}";
 				return rsp;
 			}
 		}
@@ -1341,6 +1355,11 @@ namespace Torrorex.Reader
 			public override string ResponseString()
 			{
 				string rsp="";
+				rsp+="Get Hardware Information Response";
+				rsp+=newLine+"{";
+				rsp+=newLine+"Sub Command: "+this.SubCommand.ToString();
+				rsp+=newLine+"Sub Command Data: "+this.ToHex(this.mSubComData,true);
+				rsp+=newLine+"}";
 				return rsp;
 			}
 		}
@@ -1510,6 +1529,16 @@ namespace Torrorex.Reader
 			public override string ResponseString()
 			{
 				string rsp="";
+				rsp+="Get Raw Tag ID Response";
+				rsp+=newLine+"{";
+				rsp+=newLine+"Tag Decode Status: "+this.Decode.ToString();
+				rsp+=newLine+"Antenna: "+this.Antenna.ToString();
+				rsp+=newLine+"CRCH: "+this.ToHex(this.CRCH);
+				rsp+=newLine+"CRCL: "+this.ToHex(this.CRCL);
+				rsp+=newLine+"Tag Data: "+this.ToHex(this.TagData,true);
+				rsp+=newLine+"Kill Password: "+this.ToHex(this.KillPassword,true);
+				rsp+=newLine+"Access Password: "+this.ToHex(this.AccessPassword,true);
+				rsp+=newLine+"}";
 				return rsp;
 			}
 		}

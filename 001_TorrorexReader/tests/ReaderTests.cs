@@ -165,6 +165,18 @@ namespace Torrorex.Reader.Tests
             Assert.Equal(EReader.GetHardwareInfoResponse.SubCom.PaperSensorTrigger, hardware.SubCommand);
         }
 
+        [Theory]
+        [InlineData(new byte[] { 0x01, 0xFF, 0x06, 0x00, 0x02 }, "Port0: LOW\r\nPort1: HIGH")]
+        [InlineData(new byte[] { 0x01, 0xFF, 0x0F, 0x00, 0x01 }, "Status: TAG_PRESENT")]
+        [InlineData(new byte[] { 0x01, 0xFF, 0x17, 0x00, 0x01 }, "Port0: INPUT\r\nPort1: OUTPUT")]
+        [InlineData(new byte[] { 0x01, 0xFF, 0x11, 0x00, 0x17, 0x01, 0x9A }, "Sub Command: PaperSensorTrigger\r\nSub Command Data: 01 9A")]
+        [InlineData(new byte[] { 0x01, 0xFF, 0x3E, 0x00, 0x00, 0x01, 0x0C, 0xC1, 0xC2, 0xE1, 0xE2, 0x11, 0x12, 0x13, 0x14, 0x21, 0x22, 0x23, 0x24 },
+            "Tag Decode Status: GOOD_TAG\r\nAntenna: 1\r\nCRCH: C1\r\nCRCL: C2\r\nTag Data: E1 E2 \r\nKill Password: 11 12 13 14 \r\nAccess Password: 21 22 23 24")]
+        public void TypedResponseDescribesItsFields(byte[] Payload, string fields)
+        {
+            Assert.Contains("{\r\n" + fields, Replies(new EReader(), Frame(Payload))[0].RSPString());
+        }
+
         [Fact]
         public void ShortReplyHasNoTypedResponse()
         {
