@@ -133,9 +133,10 @@ namespace Torrorex.Reader
 					{
 						if(arrRec[i]==0x10 && flag==false)
 						{
-							// A DLE at index 0 can only open a frame; a DLE later in the buffer
-							// can only be a stuffed pair or the closing DLE EOM.
-							if(i>0)
+							// Until a DLE SOM is seen a DLE can only open a frame, and bytes
+							// before it are dropped with the frame; after it a DLE can only be a
+							// stuffed pair or the closing DLE EOM.
+							if(soloffs>-1)
 							{
 								if(i+1<arrRec.Length && arrRec[i+1]==0x10)
 								{
@@ -310,6 +311,15 @@ namespace Torrorex.Reader
 				blnRet=false;
 			}
 			return blnRet;
+		}
+		/// <summary>
+		/// Closes the serial port when the component is disposed, e.g. by its container
+		/// </summary>
+		protected override void Dispose(bool disposing)
+		{
+			if(disposing)
+				Close();
+			base.Dispose(disposing);
 		}
 		/// <summary>
 		/// This method is mandatory to call before every new request
@@ -560,18 +570,18 @@ namespace Torrorex.Reader
 			try
 			{
 				ProgramTag pt=new ProgramTag();
-				// Padding always uses a 12-byte buffer, so TagData longer than 12 bytes makes
-				// Array.Copy throw and the command is not sent.
+				// Padding always uses a 12-byte buffer, so with PadIt TagData longer than 12 bytes
+				// makes Array.Copy throw and the command is not sent.
 				byte[] bytdata=new byte[12];
 				pt.ReadTries=bytReadTries;
 				pt.EraseTries=bytEraseTries;
 				pt.WriteTries=bytWriteTries;
-				// The copy happens even when PadIt is false, so the 12-byte limit also applies to
-				// the unpadded path.
-				Array.Copy(TagData,bytdata,TagData.Length);
 				pt.TagValue=TagData;
 				if(PadIt)
+				{
+					Array.Copy(TagData,bytdata,TagData.Length);
 					pt.TagValue=bytdata;
+				}
 				Send(pt);
 			}
 			catch(Exception)

@@ -119,6 +119,14 @@ namespace Torrorex.Reader.Tests
         }
 
         [Fact]
+        public void FrameAfterNoiseOrAnEarlierTailIsFound()
+        {
+            byte[] frame = Frame(0x01, 0xFF, 0x00, 0x00, 0x01, 0x0A, 0x00, 0x02, 0x05);
+            List<EReader.Response> replies = Replies(new EReader(), new byte[] { 0xAA }.Concat(frame).ToArray(), new byte[] { 0x05, 0x10, 0x02 }.Concat(frame).ToArray());
+            Assert.Equal(2, replies.Count);
+        }
+
+        [Fact]
         public void DoubledDleIsTakenOnce()
         {
             EReader.Response res = Replies(new EReader(), Frame(0x01, 0xFF, 0x57, 0x00, 0x00, 0x01, 0x02, 0x10, 0xAB))[0];
