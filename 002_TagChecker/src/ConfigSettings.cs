@@ -303,6 +303,7 @@ namespace TagChecker
         public void RestoreDefaults()
         {
             mConfigFile.RestoreDefaults();
+            GetSettings();
         }
 
         public void SaveSettings()

@@ -147,8 +147,8 @@ namespace TagChecker
                     //get the list of readers on the system
                     int[] ReaderList = Torrorex.Utility.GetConnectedReaders();
 
-                    //if there are readers, close them
-                    if (ReaderList.Length > 0 && TorrorexReader != null)
+                    //close the reader opened, even if it is no longer listed
+                    if (TorrorexReader != null)
                     {
                         LogFile.LogToFile("TagChecker:TorrorexBlock:DisconnectReaders() XPorVista Closing Readers...");
                         TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 0);
@@ -167,8 +167,8 @@ namespace TagChecker
                     //get the list of readers on the system
                     int[] ReaderList = GetConnectedReaders();
 
-                    //if there are readers, close them
-                    if (ReaderList.Length > 0)
+                    //close the reader opened, even if it is no longer listed
+                    if (TorrorexReader != null)
                     {
                         LogFile.LogToFile("TagChecker:TorrorexBlock:DisconnectReaders() Other OS Closing Readers...");
                         TorrorexReader.SetHardwareInfo(EReader.SHardwareInfo.HardwareInfo.PAPER_SENSOR_TRIGGER, 0);
@@ -266,6 +266,7 @@ namespace TagChecker
                                         if (((EReader.ReadTagMemoryResponse)(EResponse.CommandSpecificResponse)).Decode == EReader.ReadTagMemoryResponse.TagDecode.GOOD_TAG)
                                         {
                                             rcvTagData = ((EReader.ReadTagMemoryResponse)(EResponse.CommandSpecificResponse)).TagData;
+                                            ReadTagCount = 0;
                                             Selromex.Utility.W32Sounds.PlayWavResource(@"Sounds.SOUND19.WAV"); //This is the plonk sound...
                                             LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - READ_TAG_MEMORY: " + Torrorex.Utility.ToHex(rcvTagData));
                                         }
@@ -302,7 +303,7 @@ namespace TagChecker
                                                     // only holds tag data while a read is being handled.
                                                     rcvTagData = null;
                                                 }
-                                                else if (EResponse.CommandEcho.ToString() == "MSGOK")
+                                                else if (EResponse.ResponseCode.ToString() == "MSGOK")
                                                 {
                                                     LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - Sensor Read - SET_HARDWARE_INFORMATION - Do Read Again");
                                                     DoTagRead();
@@ -334,8 +335,9 @@ namespace TagChecker
                     case "TAG_LOST":
                         {
                             LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - TAGLOST");
-                            // ReadTagCount only grows in DoTagRead. Counts 0 to 4 trigger another
-                            // read. At 5 the lost-tag message is shown and the count is reset.
+                            // ReadTagCount only grows in DoTagRead, and a good tag memory read
+                            // resets it. Counts 0 to 4 trigger another read. At 5 the lost-tag
+                            // message is shown and the count is reset.
                             if (ReadTagCount >= 5)
                             {
                                 ReadTagCount = 0;
@@ -407,8 +409,9 @@ namespace TagChecker
                 MySender = sender;
                 // Replaces any handler added through OnDataRead rather than combining with it.
                 d = MyDataReadHandler;
-                // Each call adds one more subscription, so calling it twice delivers every
-                // response twice. DisconnectReaders removes only one.
+                // Removed first, so calling it again keeps one subscription and
+                // DisconnectReaders removes it.
+                TorrorexReader.ReaderResponse -= new dlReaderResponse(TorrorexReader_ReaderResponse);
                 TorrorexReader.ReaderResponse += new dlReaderResponse(TorrorexReader_ReaderResponse);
             }
             catch (Exception ex)

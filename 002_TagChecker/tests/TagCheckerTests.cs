@@ -127,6 +127,7 @@ namespace TagChecker.Tests
         {
             Start("TIMERINTERVAL", "99", "LANGUAGE", "RUSSIAN");
             AppGlobals.FileConfigs.RestoreDefaults();
+            AppGlobals.FileConfigs.SaveSettings();
             ConfigSettings Fresh = new ConfigSettings(AppUtils.GetBaseDir());
             Assert.Equal("10", Fresh.TIMERINTERVAL);
             Assert.Equal("ENGLISH", Fresh.LANGUAGE);
@@ -192,9 +193,16 @@ namespace TagChecker.Tests
         public void SensorReportHandsOnTheTag()
         {
             List<object[]> Read = new List<object[]>();
-            EReader Reader = StartReading(new List<byte[]>(), Read);
+            List<byte[]> Sent = new List<byte[]>();
+            EReader Reader = StartReading(Sent, Read);
+            AppGlobals.RFIDBlock.DoRFIDRead("window", delegate (object Sender, object[] Value) { Read.Add(Value); });
             Reader.ParseBytes(Reply(0x01, 0xFF, 0x13, 0x00, 0x00, 0x01, 0x06, 0xC1, 0xC2, 0xE2, 0x00, 0x34, 0x12));
             Assert.Equal("E2003412", Assert.Single(Read)[0]);
+            Assert.Empty(Sent);
+            // A collision is not handed on: the tag's memory is read instead.
+            Reader.ParseBytes(Reply(0x01, 0xFF, 0x13, 0x00, 0x02, 0x01, 0x06, 0xC1, 0xC2, 0xE2, 0x00, 0x34, 0x12));
+            Assert.Single(Read);
+            Assert.Equal(new EReader.ReadTagMemory { Length = 4 }.GetCommand(), Assert.Single(Sent));
         }
 
         [Fact]
