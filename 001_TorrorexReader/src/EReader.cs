@@ -68,19 +68,19 @@ namespace Torrorex.Reader
 		}
 		private static string ToHex(byte[] byts,bool space)
 		{
-			string abc="";
+			string hex="";
 			try
 			{
 				for(int i=0;i<byts.Length;i++)
 				{
-					abc+=ToHex(byts[i]);
+					hex+=ToHex(byts[i]);
 					if(space)
-						abc+=" ";
+						hex+=" ";
 				}
 			}
 			catch(Exception)
 			{}
-			return abc;
+			return hex;
 		}
 
 		/// <summary>
@@ -128,10 +128,10 @@ namespace Torrorex.Reader
 					int somoffs=-1,eomoffs=-1,soloffs=-1,eoloffs=-1;
 					// Set after a DLE that is followed by another DLE, so the second DLE of a
 					// stuffed pair is not taken as the start of a marker.
-					bool flag=false;
+					bool skipNext=false;
 					for(int i=0;i<arrRec.Length;i++)
 					{
-						if(arrRec[i]==0x10 && flag==false)
+						if(arrRec[i]==0x10 && skipNext==false)
 						{
 							// Until a DLE SOM is seen a DLE can only open a frame, and bytes
 							// before it are dropped with the frame; after it a DLE can only be a
@@ -140,9 +140,9 @@ namespace Torrorex.Reader
 							{
 								if(i+1<arrRec.Length && arrRec[i+1]==0x10)
 								{
-									flag=true;
+									skipNext=true;
 								}
-								if(flag==false && i+1<arrRec.Length && arrRec[i+1]==0x02)
+								if(skipNext==false && i+1<arrRec.Length && arrRec[i+1]==0x02)
 								{
 									eoloffs=i;
 									eomoffs=i+1;
@@ -159,15 +159,15 @@ namespace Torrorex.Reader
 						}
 						else
 						{ 
-							flag=false; 
+							skipNext=false; 
 						}
 						// A full frame has been seen: it is cut out, removed from the front of the
 						// buffer, and the scan starts again from index 0 on what remains.
 						if(soloffs>-1 && somoffs>-1 && eoloffs>-1 && eomoffs>-1)
 						{
-							byte[] arrr=new byte[0];
-							Array.Resize(ref arrr,eomoffs-soloffs+1);
-							Array.Copy(arrRec,soloffs,arrr,0,arrr.Length);
+							byte[] frame=new byte[0];
+							Array.Resize(ref frame,eomoffs-soloffs+1);
+							Array.Copy(arrRec,soloffs,frame,0,frame.Length);
 							// Dropping the leading eomoffs+1 bytes by reversing, truncating and
 							// reversing again. Example: a 20-byte buffer with EOM at index 11
 							// leaves the last 8 bytes in their original order.
@@ -178,7 +178,7 @@ namespace Torrorex.Reader
 							eomoffs=-1;
 							eoloffs=-1;
 							soloffs=-1;
-							RaiseEvent(arrr);
+							RaiseEvent(frame);
 							// Four bytes is the smallest a frame can be (DLE SOM DLE EOM), so a
 							// shorter remainder is left to wait for more data.
 							if(arrRec.Length<4)
@@ -214,27 +214,27 @@ namespace Torrorex.Reader
 						i++;
 				}
 				arr.Add(parrRec[parrRec.Length-1]);
-				byte[] reco=new byte[arr.Count];
+				byte[] unstuffed=new byte[arr.Count];
 				
 				// When no DLE was doubled the unstuffed list has the same length as the input, so
 				// the bytes are copied straight across.
 				if(arr.Count==parrRec.Length)
 				{
-					Array.Copy(parrRec,reco,parrRec.Length);
+					Array.Copy(parrRec,unstuffed,parrRec.Length);
 				}
 				else
 				{
 					for(int i=0;i<arr.Count;i++)
 					{
-						reco[i]=(byte)arr[i];
+						unstuffed[i]=(byte)arr[i];
 					}
 				}
 				EReader.Response res=new EReader.Response();
 				// Strips the two-byte header and two-byte trailer, so Parse receives session ID
 				// through CRC low byte. A 12-byte frame gives an 8-byte payload.
-				byte[] temp=new byte[reco.Length-4];
-				Array.Copy(reco,2,temp,0,temp.Length);
-				res.Parse(temp);
+				byte[] payload=new byte[unstuffed.Length-4];
+				Array.Copy(unstuffed,2,payload,0,payload.Length);
+				res.Parse(payload);
 				if(ReaderResponse!=null)
 					ReaderResponse(res);
 				if(ReaderResponseSender!=null)
@@ -356,13 +356,11 @@ namespace Torrorex.Reader
 				{
 					if(objPort==null)
 					{
-						Exception myex=new Exception("Serial port object isn't initialized.");
-						throw myex;
+						throw new Exception("Serial port object isn't initialized.");
 					}
 					if(!objPort.IsOpen)
 					{
-						Exception myex=new Exception("Open reader first then try to send data.");
-						throw myex;
+						throw new Exception("Open reader first then try to send data.");
 					}
 					// Both failure cases above throw into the catch, so only an open port reaches
 					// here; the catch turns every error into a false return.
@@ -377,8 +375,7 @@ namespace Torrorex.Reader
 						}
 						else
 						{
-							Exception myex=new Exception("Data can't be null.Need at least once byte to send.");
-							throw myex;
+							throw new Exception("Data can't be null.Need at least once byte to send.");
 						}
 					}
 				}
@@ -524,8 +521,7 @@ namespace Torrorex.Reader
 		/// <param name="para">Altering value with respect to parameter specified to be alter.</param>
 		public void SetHardwareInfo(SHardwareInfo.HardwareInfo Scan,byte para)
 		{
-			byte[] abc=new byte[]{para};
-			SetHardwareInfo(Scan,abc);
+			SetHardwareInfo(Scan,new byte[]{para});
 		}
 		/// <summary>
 		/// Alter the hardware attribute according HardwareInfo parameters supplied
@@ -938,32 +934,29 @@ namespace Torrorex.Reader
 			public bool Parse(byte[] Payload)
 			{
 				bool blnRet=false;
-				byte[] bytNResponse=Payload;
 				_Res=Payload;
-				blnRet=false;
 				try
 				{
 					// Six bytes is session ID, reader ID, command echo, response code and two CRC
 					// bytes with no command data.
-					if(bytNResponse.Length<6)
+					if(Payload.Length<6)
 					{
-						Exception myex=new Exception("Invalid or incomplete response from reader.");
-						throw myex;
+						throw new Exception("Invalid or incomplete response from reader.");
 					}
-					sessionID=bytNResponse[0];
-					readerID=bytNResponse[1];
-					mcommandEcho=bytNResponse[2];
-					commandCode=bytNResponse[3];
-					CRC16[0]=bytNResponse[bytNResponse.Length-2];
-					CRC16[1]=bytNResponse[bytNResponse.Length-1];
+					sessionID=Payload[0];
+					readerID=Payload[1];
+					mcommandEcho=Payload[2];
+					commandCode=Payload[3];
+					CRC16[0]=Payload[Payload.Length-2];
+					CRC16[1]=Payload[Payload.Length-1];
 					// Only replies with data between the response code and the CRC get a typed
 					// CommandSpecificResponse; a bare reply leaves it null.
-					if(bytNResponse.Length>6)
+					if(Payload.Length>6)
 					{
 						// Command data runs from index 4 up to the CRC. A 10-byte payload gives 4
 						// data bytes.
-						mComResponse=new byte[bytNResponse.Length-6];
-						Array.Copy(bytNResponse,4,mComResponse,0,mComResponse.Length);
+						mComResponse=new byte[Payload.Length-6];
+						Array.Copy(Payload,4,mComResponse,0,mComResponse.Length);
 						switch(CommandEcho)
 						{
 							case EReader.Command.GET_FIRMWARE_VERSION:
@@ -1088,19 +1081,19 @@ namespace Torrorex.Reader
 			}
 			private string ToHex(byte[] byts,bool space)
 			{
-				string abc="";
+				string hex="";
 				try
 				{
 					for(int i=0;i<byts.Length;i++)
 					{
-						abc+=ToHex(byts[i]);
+						hex+=ToHex(byts[i]);
 						if(space)
-							abc+=" ";
+							hex+=" ";
 					}
 				}
 				catch(Exception)
 				{}
-				return abc;
+				return hex;
 			}
 			#endregion
 		}
@@ -1131,19 +1124,19 @@ namespace Torrorex.Reader
 			}
 			protected string ToHex(byte[] byts,bool space)
 			{
-				string abc="";
+				string hex="";
 				try
 				{
 					for(int i=0;i<byts.Length;i++)
 					{
-						abc+=ToHex(byts[i]);
+						hex+=ToHex(byts[i]);
 						if(space)
-							abc+=" ";
+							hex+=" ";
 					}
 				}
 				catch(Exception)
 				{}
-				return abc;
+				return hex;
 			}
 			#endregion
 
@@ -1228,9 +1221,9 @@ namespace Torrorex.Reader
 			public IOPortResponse()
 			{}
 			public IPOP Port0
-			{get{return (IPOP)(byte)(mStatus&0x01);}}
+			{get{return (IPOP)(mStatus&0x01);}}
 			public IPOP Port1
-			{get{return (IPOP)(byte)((mStatus>>0x01)&0x01);}}
+			{get{return (IPOP)((mStatus>>0x01)&0x01);}}
 			public override void Parse(byte[] ComResponse)
 			{
 				try
@@ -1624,34 +1617,31 @@ namespace Torrorex.Reader
 			{
 				get
 				{
-					byte h0 = 0x10;
-					return h0;
+					return 0x10;
 				}
 			}
 			public  byte SOM
 			{
 				get
 				{
-					byte h0 = 0x01;
-					return h0;
+					return 0x01;
 				}
 			}
 			public byte EOM
 			{
 				get
 				{
-					byte h0 = 0x02;
-					return h0;
+					return 0x02;
 				}
 			}
 			/// <summary>
 			/// Session ID of the request to the reader. Not used any reserved. (Default requests by EReader is)
 			/// </summary>
-			protected byte mSessionID=(byte)1;
+			protected byte mSessionID=1;
 			/// <summary>
 			/// 255 is sent as the reader number in every command.
 			/// </summary>
-			protected byte mReaderN=(byte)255;
+			protected byte mReaderN=255;
 			protected byte mCommand;
 			protected byte[] mCRC=new byte[2];
 
@@ -1663,9 +1653,8 @@ namespace Torrorex.Reader
 			/// <returns></returns>
 			public byte[] GetCommand()
 			{
-				byte[] bytRet=new byte[0];
 				byte[] Payload=GetPayLoad();
-				bytRet=new byte[Payload.Length+4];
+				byte[] bytRet=new byte[Payload.Length+4];
 				bytRet[0]=DLE;
 				bytRet[1]=SOM;
 				bytRet[bytRet.Length-2]=DLE;
@@ -1702,14 +1691,12 @@ namespace Torrorex.Reader
 				for( i=0;i<wlen+1;i++ ) 
 				{ 
 					if( i== wlen ) data = 0;
-					else data = (byte)buf[i];
+					else data = buf[i];
 					for(x=0 ;x<16; x++ ) 
 					{
-						ushort hop = (ushort)(data & 0x8000);
 						carry=0;
-						if( hop > 0 ) carry = 1;
-						ushort hop1 = (ushort)(crc & 0x8000);
-						if( hop1 > 0 ) 
+						if( (data & 0x8000) > 0 ) carry = 1;
+						if( (crc & 0x8000) > 0 ) 
 						{
 							crc <<= 1; crc |= carry;
 							data <<= 1;
@@ -1718,7 +1705,7 @@ namespace Torrorex.Reader
 						else 
 						{
 							crc <<= 1;
-							crc |= (ushort)carry;
+							crc |= carry;
 							data <<= 1;
 						}
 					}
@@ -1741,7 +1728,6 @@ namespace Torrorex.Reader
 				// Each DLE in the input is doubled so it cannot be taken as the start of a frame
 				// marker. Example: 01 10 05 becomes 01 10 10 05.
 				int tots=0;
-				int actCount=0;
 				int cInd=0;
 				try
 				{
@@ -1781,7 +1767,7 @@ namespace Torrorex.Reader
 		{
 			public FirmwareVersion()
 			{
-				mCommand = 0x00;
+				mCommand = (byte)EReader.Command.GET_FIRMWARE_VERSION;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -1805,7 +1791,7 @@ namespace Torrorex.Reader
 		{
 			public GetRawTagID()
 			{
-				mCommand=0x3e;
+				mCommand=(byte)EReader.Command.RAW_READ;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -1940,7 +1926,7 @@ namespace Torrorex.Reader
 			/// </summary>
 			public ContRead()
 			{
-				mCommand = 0x26;
+				mCommand = (byte)EReader.Command.CONTINUOUS_READ;
 				_Retries=true;
 				_Store=false;
 			}
@@ -2002,7 +1988,7 @@ namespace Torrorex.Reader
 		{
 			public ReadTagClass()
 			{
-				mCommand = 0x24;
+				mCommand = (byte)EReader.Command.READ_TAG;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2034,7 +2020,7 @@ namespace Torrorex.Reader
 			private byte mScanType;
 			public CarpetScan()
 			{
-				mCommand = 0x27;
+				mCommand = (byte)EReader.Command.CARPET_SCAN;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2060,7 +2046,7 @@ namespace Torrorex.Reader
 			private byte[] mPayload;
 			public BlankCommand()
 			{
-				mCommand = 0x24;
+				mCommand = (byte)EReader.Command.READ_TAG;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2091,7 +2077,7 @@ namespace Torrorex.Reader
 
 			public EraseTagCom()
 			{
-				mCommand = 0x51;
+				mCommand = (byte)EReader.Command.ERASE_TAG;
 				_RTries=7;
 				_ETries=4;
 			}
@@ -2128,7 +2114,7 @@ namespace Torrorex.Reader
 
 			public LockTagCom()
 			{
-				mCommand = 0x53;
+				mCommand = (byte)EReader.Command.LOCK_TAG;
 				_RTries=4;
 				_LTries=4;
 			}
@@ -2175,7 +2161,7 @@ namespace Torrorex.Reader
 
 			public KillTagCom()
 			{
-				mCommand = 0x52;
+				mCommand = (byte)EReader.Command.KILL_TAG;
 				_RTries=4;
 				_KTries=4;
 			}
@@ -2240,7 +2226,7 @@ namespace Torrorex.Reader
 	
 			public ProtectTagMemory()
 			{
-				mCommand=0x55;
+				mCommand=(byte)EReader.Command.PROTECT_TAG_MEMORY;
 				_bitAction=new byte[2];
 				_bitMask=new byte[2];
 				_bitAction[0]=0x00;
@@ -2374,13 +2360,12 @@ namespace Torrorex.Reader
 			private byte[] _AccessPassword;
 			public AccessG2()
 			{
-				mCommand=0x56;
+				mCommand=(byte)EReader.Command.ACCESSG2;
 			}
 			public override byte[] GetPayLoad()
 			{
-				byte[] bytRet=new byte[5];
 				_DataLength=this._AccessPassword.Length;
-				bytRet=new byte[4+_DataLength+2];//must
+				byte[] bytRet=new byte[4+_DataLength+2];//must
 				bytRet[0]=mSessionID;
 				bytRet[1]=mReaderN;
 				bytRet[2]=mCommand;
@@ -2411,7 +2396,7 @@ namespace Torrorex.Reader
 
 			public WriteTagMemory()
 			{
-				mCommand=0x58;
+				mCommand=(byte)EReader.Command.WRITE_TAG_MEMORY;
 				_MBank=MemoryBank.EPC;
 				_Length=2;
 				_LAddress=0x02;
@@ -2470,7 +2455,7 @@ namespace Torrorex.Reader
 
 			public ReadTagMemory()
 			{
-				mCommand=0x57;
+				mCommand=(byte)EReader.Command.READ_TAG_MEMORY;
 				_MBank=MemoryBank.EPC;
 				_Length=2;
 				_LAddress=0x02;
@@ -2549,7 +2534,7 @@ namespace Torrorex.Reader
 				bytRet[2]=mCommand;
 				// Byte 3 selects the dump operation and byte 4 the record length. The default asks
 				// for the record count with length 1.
-				bytRet[3]=(byte)(int)this.mopType;
+				bytRet[3]=(byte)this.mopType;
 				bytRet[4]=this.mPara;
 				mCRC=CalcCRCITT(bytRet,5);
 				bytRet[5]=mCRC[0];
@@ -2569,7 +2554,7 @@ namespace Torrorex.Reader
 			protected byte mPort1;
 			public SetIOPort()
 			{
-				mCommand=0x5;
+				mCommand=(byte)EReader.Command.SET_IO_PORT_VALUE;
 			}
 			public IPOP Port0
 			{
@@ -2589,7 +2574,7 @@ namespace Torrorex.Reader
 				bytRet[2]=mCommand;
 				// Port 1 goes in bit 1 and port 0 in bit 0. Example: Port0 HIGH with Port1 LOW
 				// gives 0x01.
-				bytRet[3]=(byte)(((byte)(mPort1<<1))|mPort0);
+				bytRet[3]=(byte)((mPort1<<1)|mPort0);
 				mCRC=CalcCRCITT(bytRet,4);
 				bytRet[4]=mCRC[0];
 				bytRet[5]=mCRC[1];
@@ -2607,7 +2592,7 @@ namespace Torrorex.Reader
 			protected byte mStatus;
 			public GetReaderStatusCommand()
 			{
-				mCommand=0x0F;
+				mCommand=(byte)EReader.Command.GET_READER_STATUS;
 			}
 			public StatusType Status
 			{
@@ -2639,7 +2624,7 @@ namespace Torrorex.Reader
 			protected byte mPort1;
 			public SetBiDirectionalIODDR()
 			{
-				mCommand=0x16;
+				mCommand=(byte)EReader.Command.SET_BI_DIRECTIONAL_IO;
 			}
 			public IPOP Port0
 			{
@@ -2657,7 +2642,7 @@ namespace Torrorex.Reader
 				bytRet[0]=mSessionID;
 				bytRet[1]=mReaderN;
 				bytRet[2]=mCommand;
-				bytRet[3]=(byte)(((byte)(mPort1<<1))|mPort0);
+				bytRet[3]=(byte)((mPort1<<1)|mPort0);
 				mCRC=CalcCRCITT(bytRet,4);
 				bytRet[4]=mCRC[0];
 				bytRet[5]=mCRC[1];
@@ -2669,7 +2654,7 @@ namespace Torrorex.Reader
 		{
 			public GetIOPort()
 			{
-				mCommand=0x06;
+				mCommand=(byte)EReader.Command.GET_IO_PORT_VALUE;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2687,7 +2672,7 @@ namespace Torrorex.Reader
 		{
 			public GetBiDirectionalIODDR()
 			{
-				mCommand=0x17;
+				mCommand=(byte)EReader.Command.GET_BI_DIRECTIONAL_IO;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2717,7 +2702,7 @@ namespace Torrorex.Reader
 			public BaudRate()
 			{
 				mBaudRate=BaudRate.eBaudRate.Rate_19200;
-				mCommand=0x3;
+				mCommand=(byte)EReader.Command.SET_BAUD_RATE;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2725,7 +2710,7 @@ namespace Torrorex.Reader
 				bytRet[0]=mSessionID;
 				bytRet[1]=mReaderN;
 				bytRet[2]=mCommand;
-				bytRet[3]=(byte)(int)mBaudRate;
+				bytRet[3]=(byte)mBaudRate;
 				mCRC=CalcCRCITT(bytRet,4);
 				bytRet[bytRet.Length-2]=mCRC[0];
 				bytRet[bytRet.Length-1]=mCRC[1];
@@ -2742,7 +2727,7 @@ namespace Torrorex.Reader
 		{
 			public ReaderStatus()
 			{
-				mCommand=0x0F;
+				mCommand=(byte)EReader.Command.GET_READER_STATUS;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2750,8 +2735,7 @@ namespace Torrorex.Reader
 				bytRet[0]=mSessionID;
 				bytRet[1]=mReaderN;
 				bytRet[2]=mCommand;
-				// Sends status type 0x10, the same value as SENSOR in GetReaderStatusCommand.
-				bytRet[3]=0x10;
+				bytRet[3]=(byte)GetReaderStatusCommand.StatusType.SENSOR;
 				mCRC=CalcCRCITT(bytRet,4);
 				bytRet[bytRet.Length-2]=mCRC[0];
 				bytRet[bytRet.Length-1]=mCRC[1];
@@ -2774,9 +2758,9 @@ namespace Torrorex.Reader
 			private byte mData;
 			public GHardwareInfo()
 			{
-				mCommand=0x11;
-				// When StatusOf is not set the query uses 0x18, the same as GET_TAG_RETRIES.
-				mData=0x18;
+				mCommand=(byte)EReader.Command.GET_HARDWARE_INFORMATION;
+				// When StatusOf is not set the query asks for GET_TAG_RETRIES.
+				mData=(byte)HardwareInfo.GET_TAG_RETRIES;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2810,7 +2794,7 @@ namespace Torrorex.Reader
 			private byte[] mPara;
 			public SHardwareInfo()
 			{
-				mCommand=0x13;
+				mCommand=(byte)EReader.Command.SET_HARDWARE_INFORMATION;
 			}
 			public override byte[] GetPayLoad()
 			{
@@ -2841,7 +2825,7 @@ namespace Torrorex.Reader
 
 			public ProgramTag()
 			{
-				mCommand=0x50;
+				mCommand=(byte)EReader.Command.WRITE_TAG;
 				_RTries=4;
 				_ETries=4;
 				_WTries=5;
@@ -2891,7 +2875,7 @@ namespace Torrorex.Reader
 			private byte[] _TagValue;
 			public InitProgramTag()
 			{
-				mCommand=0x54;
+				mCommand=(byte)EReader.Command.INIT_PROGRAM_TAG;
 				_RTries=4;
 				_ETries=4;
 				_WTries=5;

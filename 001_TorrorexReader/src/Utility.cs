@@ -31,10 +31,10 @@ namespace Torrorex
 		/// </summary>
 		public static string ToHex(byte[] byts)
 		{
-			string abc="";
+			string hex="";
 			for(int i=0;i<byts.Length;i++)
-				abc+=byts[i].ToString("X2");
-			return abc;
+				hex+=byts[i].ToString("X2");
+			return hex;
 		}
 	}
 }
