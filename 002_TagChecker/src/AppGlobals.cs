@@ -1384,7 +1384,6 @@ namespace TagChecker
         private static void SetResource()
         {
             LogFile.LogToFile("TagChecker:AppGlobals:SetResource() Start");
-            string myloc = Assembly.GetExecutingAssembly().Location.ToString();
             // Looks up resources embedded in the assembly under the base name "Resource", not the
             // .resx path in ResFile. Each lookup without an explicit culture uses the thread's UI
             // culture at the time of the call. RM is null until this has run.
@@ -1453,8 +1452,7 @@ namespace TagChecker
                     // reading settings.
                     default:
                         fontSize = 16;
-                        // The same as FontStyle.Bold, parsed from its name.
-                        fontStyle = (FontStyle)Enum.Parse(typeof(FontStyle), "Bold", true);
+                        fontStyle = FontStyle.Bold;
                         fontName = "Microsoft Sans Serif";
                         break;
                 }
@@ -1470,7 +1468,7 @@ namespace TagChecker
                     // The same fixed fallback as the default case, used when stored values parse
                     // but are unusable.
                     fontSize = 16;
-                    fontStyle = (FontStyle)Enum.Parse(typeof(FontStyle), "Bold", true);
+                    fontStyle = FontStyle.Bold;
                     fontName = "Microsoft Sans Serif";
                     myFont = new Font(fontName, fontSize, fontStyle);
                 }

@@ -34,15 +34,15 @@ namespace TagChecker
         #region Delegates
         public delegate void DataReadHandler(object sender, object[] value);
         /// <summary>
-        /// Custom accessors keep the invocation list in d, so this handler can be called directly
-        /// from the reader callback.
+        /// Custom accessors keep the invocation list in MyDataRead, so this handler can be called
+        /// directly from the reader callback.
         /// </summary>
         public event DataReadHandler OnDataRead
         {
-            add { d += value; }
-            remove { d -= value; }
+            add { MyDataRead += value; }
+            remove { MyDataRead -= value; }
         }
-        private DataReadHandler d;
+        private DataReadHandler MyDataRead;
         private static Torrorex.Reader.EReader TorrorexReader;
         #endregion
 
@@ -206,11 +206,11 @@ namespace TagChecker
                         int index1 = ComPortReader.IndexOf('(');
                         // Name is expected to end in a port in parentheses, e.g. "USB Serial
                         // (COM5)": this takes the text between the brackets, "COM5".
-                        ComPortReader = (ComPortReader.Substring((index1 + 1), (ComPortReader.IndexOf(')') - index1 - 1)));
+                        ComPortReader = ComPortReader.Substring(index1 + 1, ComPortReader.IndexOf(')') - index1 - 1);
                         // Drops the three-letter "COM" prefix, so "COM5" becomes "5" and then port
                         // 5. A name without brackets or a non-numeric rest throws, and the catch
                         // below skips that device.
-                        ComPortReader = (ComPortReader).Substring(3);
+                        ComPortReader = ComPortReader.Substring(3);
                         LogFile.LogToFile("TagChecker:TorrorexBlock:GetConnectedReaders() Management Object Match, Port: " + ComPortReader);
                         
                         // Grows the array by one so an empty result stays a zero-length array, not
@@ -243,7 +243,7 @@ namespace TagChecker
             
             try
             {
-                MyResponse = EResponse.RSPString().ToString();
+                MyResponse = EResponse.RSPString();
                 string MyResponseCode = EResponse.ResponseCode.ToString();
                 LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - MyResponse: " + MyResponse);
                 LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - CommandEcho: " + EResponse.CommandEcho.ToString());
@@ -290,10 +290,10 @@ namespace TagChecker
                                                     object[] args = new object[1];
                                                     args[0] = Torrorex.Utility.ToHex(rcvTagData);
                                                     LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - OnDataRead Called");
-                                                    // d is always set before this runs, because
+                                                    // MyDataRead is always set before this runs, because
                                                     // DoRFIDRead assigns it in the same place that
                                                     // subscribes this handler.
-                                                    d(MySender, args);
+                                                    MyDataRead(MySender, args);
                                                     // Input is cleared only after the listener has
                                                     // returned, so anything the reader sent meanwhile is
                                                     // discarded.
@@ -408,7 +408,7 @@ namespace TagChecker
             {
                 MySender = sender;
                 // Replaces any handler added through OnDataRead rather than combining with it.
-                d = MyDataReadHandler;
+                MyDataRead = MyDataReadHandler;
                 // Removed first, so calling it again keeps one subscription and
                 // DisconnectReaders removes it.
                 TorrorexReader.ReaderResponse -= new dlReaderResponse(TorrorexReader_ReaderResponse);
