@@ -7,5 +7,5 @@ export MONO_IOMAP=all
 dotnet build TagChecker.slnx
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 xvfb-run -a mono "$runner" \
-  001_TorrorexReader/tests/bin/Debug/net48/Torrorex.Reader.Tests.dll \
-  002_TagChecker/tests/bin/Debug/net48/TagChecker.Tests.dll
+  Torrorex.Reader/tests/bin/Debug/net48/Torrorex.Reader.Tests.dll \
+  TagChecker/tests/bin/Debug/net48/TagChecker.Tests.dll
