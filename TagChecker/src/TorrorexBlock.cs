@@ -303,7 +303,7 @@ namespace TagChecker
                                                     // only holds tag data while a read is being handled.
                                                     rcvTagData = null;
                                                 }
-                                                else if (EResponse.ResponseCode.ToString() == "MSGOK")
+                                                else if (MyResponseCode == "MSGOK")
                                                 {
                                                     LogFile.LogToFile("TagChecker:TorrorexBlock:TorrorexReader_ReaderResponse - Sensor Read - SET_HARDWARE_INFORMATION - Do Read Again");
                                                     DoTagRead();
